@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace GeneralScripts.Utils
+{
+    public static class GameObjectUtils
+    {
+        /// <summary>
+        /// Searches the parent itself and inactive descendants. Returns the first name match, or
+        /// null if none matches.
+        /// </summary>
+        public static GameObject FindObject(this GameObject parent, string name)
+        {
+            Transform[] trs = parent.GetComponentsInChildren<Transform>(true);
+            foreach (Transform t in trs)
+            {
+            if (t.name == name)
+            {
+                return t.gameObject;
+            }
+            }
+            return null;
+        }
+    }
+}

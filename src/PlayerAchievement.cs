@@ -1,0 +1,9 @@
+/// <summary>
+/// One achievement: whether it was collected and at which level.
+/// </summary>
+public class PlayerAchievement
+{
+    public string name;
+    public bool collected;
+    public int gainedLevel;
+}

@@ -1,0 +1,51 @@
+using GeneralScripts.Utils;
+using UnityEngine;
+
+namespace TapSceneScripts.Logic
+{
+    /// <summary>
+    /// Places the two side walls just outside the left and right screen edges at half screen
+    /// height.
+    /// </summary>
+    public class ObstaclesGenerationLogic : MonoBehaviour
+    {
+        public GameObject leftWall;
+        public GameObject rightWall;
+
+        private float wallObstacleWidth;
+        private float screenHeigh;
+        private float screenWidth;
+
+        /// <summary>
+        /// Creates screen boards painted as comonents
+        /// </summary>
+        void Start()
+        {
+            screenHeigh = ScreenUtils.NormalizedScreenHeight;
+            screenWidth = ScreenUtils.NormalizedScreenWidth;
+            PositionLeftWall();
+            PositionRightWall();
+        }
+
+        private void PositionLeftWall()
+        {
+            // The UI width is divided by 100 to convert it to world units, assuming 100 pixels per
+            // unit.
+            wallObstacleWidth = leftWall.GetComponent<RectTransform>().rect.width / 100;
+            // The left wall uses half the width in the offset term, so the two sides are not
+            // symmetric.
+            Vector2 newPosition = new Vector2((-screenWidth - wallObstacleWidth / 2) / 2, screenHeigh / 2);
+            GameObject newWall = Instantiate(leftWall);
+            newWall.transform.position = newPosition;
+        }
+
+        private void PositionRightWall()
+        {
+            wallObstacleWidth = rightWall.GetComponent<RectTransform>().rect.width / 100;
+            // E.g. screenWidth 10 and wall 1 puts the centre at x = 5.5.
+            Vector2 newPosition = new Vector2((screenWidth + wallObstacleWidth) / 2, screenHeigh / 2);
+            GameObject newWall = Instantiate(rightWall);
+            newWall.transform.position = newPosition;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using Assets.Scripts.TapSceneScripts.UIModel;
+using TapSceneScripts.Logic;
+using TapSceneScripts.Model;
+using UnityEngine;
+
+namespace TapSceneScripts.UIModel
+{
+    public class TapSuperBottle : TapItem
+    {
+        public override void HandleTap(TapItemLogic tapLogic)
+        {
+            base.HandleTap(tapLogic);
+            tapLogic.ScoreLogicScript.AddCollectedBottle();
+        }
+    }
+}

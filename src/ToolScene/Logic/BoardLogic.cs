@@ -1,0 +1,26 @@
+using UnityEngine;
+
+namespace ToolScene.Logic
+{
+    public class BoardLogic : IToolLogic
+    {
+        public float baseLifeTime = 5;
+        public float lifeIncrease = 1f;
+
+        public float BaseLifeTime
+        {
+            get
+            {
+                return baseLifeTime;
+            }
+        }
+
+        public float LifeIncrease
+        {
+            get
+            {
+                return lifeIncrease;
+            }
+        }
+    }
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class ToolStats : MonoBehaviour {
+    public float LifeTime { get; set; }
+}
