@@ -108,7 +108,7 @@ namespace TapSceneScripts.UIModel
             {
                 Vector2 offset = boxCollider.offset;
                 Vector2 size = boxCollider.size * 0.5f;
-                Vector2[] points = new[] {
+                Vector2[] points = new Vector2[] {
                 transform.TransformPoint(new Vector2(-size.x, -size.y) + offset),
                 transform.TransformPoint(new Vector2(size.x, -size.y) + offset),
                 transform.TransformPoint(new Vector2(size.x, size.y) + offset),
