@@ -122,8 +122,7 @@ namespace Example
             bonus.AddComponent<BonusController>().takeButton = Button("TakeBonus", bonus.transform);
             Obj("AdService", screen).AddComponent<GoogleAdsScript>().bonusController = bonus;
 
-            if (GameControlScript.Instance == null || GameControlScript.Instance.Player.FirstGame)
-                Tutorial(screen, tabs, play, yard.Shelters[0].GetComponent<Button>());
+            Tutorial(screen, tabs, play, yard.Shelters[0].GetComponent<Button>());
         }
 
         private static GameObject SceneElement(string name, Transform parent)
@@ -258,7 +257,9 @@ namespace Example
 
         private static void Tutorial(Transform screen, Dictionary<string, (Button open, Button back, Transform panel)> tabs, Button play, Button sceneElement)
         {
-            var tutorial = Obj("Tutorial", screen).AddComponent<Tutorial>();
+            var holder = Obj("Tutorial", screen);
+            holder.AddComponent<FirstGameOnly>();
+            var tutorial = holder.AddComponent<Tutorial>();
             tutorial.tutorialObject = tutorial.gameObject;
             tutorial.hoboText = Label("TutorialText", tutorial.transform);
             tutorial.passivesButton = tabs["Passives"].open;

@@ -26,14 +26,24 @@ namespace GeneralScripts
 
             Instance = this;
             rewardBasedVideo = RewardBasedVideoAd.Instance;
-            // RewardBasedVideoAd.Instance is a shared singleton, so these handlers stay attached
-            // to that one object.
+            // RewardBasedVideoAd.Instance is a shared singleton that outlives the scene, so these
+            // handlers are detached again in OnDestroy.
             rewardBasedVideo.OnAdClosed += HandleOnAdClosed;
             rewardBasedVideo.OnAdFailedToLoad += HandleOnAdFailedToLoad;
             rewardBasedVideo.OnAdOpening += HandleOnAdOpened;
             rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
 
             RequestAds();
+        }
+
+        private void OnDestroy()
+        {
+            if (rewardBasedVideo == null)
+                return;
+            rewardBasedVideo.OnAdClosed -= HandleOnAdClosed;
+            rewardBasedVideo.OnAdFailedToLoad -= HandleOnAdFailedToLoad;
+            rewardBasedVideo.OnAdOpening -= HandleOnAdOpened;
+            rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
         }
 
         private void RequestAds()

@@ -43,6 +43,10 @@ namespace TapSceneScripts.Logic
             tapGesture = new DigitalRubyShared.TapGestureRecognizer();
             tapGesture.StateUpdated += TapGesture_StateUpdated;
             DigitalRubyShared.FingersScript.Instance.AddGesture(tapGesture);
+
+            longTapGesture = new DigitalRubyShared.LongPressGestureRecognizer();
+            longTapGesture.StateUpdated += LongTapGesture_StateUpdated;
+            DigitalRubyShared.FingersScript.Instance.AddGesture(longTapGesture);
         }
         /// <summary>
         /// The indicator is moved only here, once per frame, so the gesture callbacks just store
@@ -104,6 +108,22 @@ namespace TapSceneScripts.Logic
         }
 
         #region LongPressToDrag
+
+        private void LongTapGesture_StateUpdated(DigitalRubyShared.GestureRecognizer gesture)
+        {
+            switch (gesture.State)
+            {
+                case DigitalRubyShared.GestureRecognizerState.Began:
+                    BeginDrag(gesture.FocusX, gesture.FocusY);
+                    break;
+                case DigitalRubyShared.GestureRecognizerState.Executing:
+                    DragTo(gesture.FocusX, gesture.FocusY);
+                    break;
+                case DigitalRubyShared.GestureRecognizerState.Ended:
+                    EndDrag(gesture.VelocityX, gesture.VelocityY);
+                    break;
+            }
+        }
 
         /// <summary>
         /// Pins every tappable item inside a 0.2 radius circle to the finger. Each collider becomes
