@@ -25,21 +25,19 @@ namespace UnityEngine
         /// <summary>Every live object of the scene, in the order it was made.</summary>
         public static IEnumerable<GameObject> Objects => objects.Where(o => !o.destroyed).ToList();
 
-        /// <summary>Runs one frame: physics, animations, Start, Update, coroutines, then destroys and scene loads.</summary>
+        /// <summary>Runs one frame: Start, physics, Update, coroutines, animations, then destroys and scene loads.</summary>
         public static void Frame()
         {
             frameCount++;
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
-            Physics2D.Step(Time.deltaTime);
-            foreach (var animator in All<Animator>())
-                animator.EndStates();
             foreach (var b in behaviours.ToList())
                 if (!b.started && b.awakened && b.enabled && Live(b))
                 {
                     b.started = true;
                     Send(b, "Start");
                 }
+            Physics2D.Step(Time.deltaTime);
             foreach (var b in behaviours.ToList())
                 if (b.started && b.enabled && Live(b))
                     Send(b, "Update");
@@ -47,6 +45,8 @@ namespace UnityEngine
                 foreach (var routine in b.routines.ToList())
                     if (!routine.done && Live(b) && routine.Ready())
                         Step(routine);
+            foreach (var animator in All<Animator>())
+                animator.EndStates();
             EndOfFrame();
         }
 

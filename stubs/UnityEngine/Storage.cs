@@ -2,11 +2,12 @@
 // working folder at first use and written there when the program quits) and JsonUtility (public
 // and [SerializeField] fields by Unity's rules, the work handed to System.Text.Json).
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Text.Json;
-using System.Text.Json.Serialization.Metadata;
+using System.Text.Json.Serialization;
 
 namespace UnityEngine
 {
@@ -31,39 +32,70 @@ namespace UnityEngine
 
     public static class JsonUtility
     {
-        private static readonly JsonSerializerOptions Options = new JsonSerializerOptions
-        {
-            TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { SerializedFieldsOnly } }
-        };
+        private static readonly JsonSerializerOptions Options = new JsonSerializerOptions { Converters = { new SerializedFields() } };
 
         public static string ToJson(object obj) => JsonSerializer.Serialize(obj, obj.GetType(), Options);
 
         public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, Options);
 
-        // Unity writes the public and [SerializeField] fields, nested classes only when [Serializable],
-        // and calls ISerializationCallbackReceiver around the work.
-        private static void SerializedFieldsOnly(JsonTypeInfo info)
+        // Unity writes a class's public and [SerializeField] fields, nested classes only when
+        // [Serializable], and calls ISerializationCallbackReceiver around the work.
+        private sealed class SerializedFields : JsonConverterFactory
         {
-            if (info.Kind != JsonTypeInfoKind.Object)
-                return;
-            info.Properties.Clear();
-            for (var type = info.Type; type != null && type != typeof(object); type = type.BaseType)
-                foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if (!(field.IsPublic || field.IsDefined(typeof(SerializeField))) || field.IsInitOnly || field.IsDefined(typeof(NonSerializedAttribute)))
-                        continue;
-                    var fieldType = field.FieldType;
-                    if (fieldType.IsClass && fieldType != typeof(string) && !fieldType.IsArray && !fieldType.IsGenericType && !fieldType.IsDefined(typeof(SerializableAttribute)))
-                        continue;
-                    var property = info.CreateJsonPropertyInfo(fieldType, field.Name);
-                    property.Get = field.GetValue;
-                    property.Set = field.SetValue;
-                    info.Properties.Add(property);
-                }
-            if (typeof(ISerializationCallbackReceiver).IsAssignableFrom(info.Type))
+            public override bool CanConvert(Type type) =>
+                type.IsClass && type != typeof(string) && !type.IsArray
+                && (!typeof(IEnumerable).IsAssignableFrom(type) || typeof(ISerializationCallbackReceiver).IsAssignableFrom(type));
+
+            public override JsonConverter CreateConverter(Type type, JsonSerializerOptions options) =>
+                (JsonConverter)Activator.CreateInstance(typeof(Fields<>).MakeGenericType(type));
+        }
+
+        private sealed class Fields<T> : JsonConverter<T>
+        {
+            private static readonly List<FieldInfo> fields = Serialized(typeof(T));
+
+            private static List<FieldInfo> Serialized(Type type)
             {
-                info.OnSerializing = o => ((ISerializationCallbackReceiver)o).OnBeforeSerialize();
-                info.OnDeserialized = o => ((ISerializationCallbackReceiver)o).OnAfterDeserialize();
+                var found = new List<FieldInfo>();
+                for (var t = type; t != null && t != typeof(object); t = t.BaseType)
+                    foreach (var field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        var fieldType = field.FieldType;
+                        var nested = fieldType.IsClass && fieldType != typeof(string) && !fieldType.IsArray && !fieldType.IsGenericType;
+                        if ((field.IsPublic || field.IsDefined(typeof(SerializeField))) && !field.IsInitOnly && !field.IsDefined(typeof(NonSerializedAttribute))
+                            && (!nested || fieldType.IsDefined(typeof(SerializableAttribute))))
+                            found.Add(field);
+                    }
+                return found;
+            }
+
+            public override T Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
+            {
+                var value = (T)Activator.CreateInstance(typeof(T), true);
+                while (reader.Read() && reader.TokenType == JsonTokenType.PropertyName)
+                {
+                    var name = reader.GetString();
+                    var field = fields.Find(f => f.Name == name);
+                    reader.Read();
+                    if (field == null)
+                        reader.Skip();
+                    else
+                        field.SetValue(value, JsonSerializer.Deserialize(ref reader, field.FieldType, options));
+                }
+                (value as ISerializationCallbackReceiver)?.OnAfterDeserialize();
+                return value;
+            }
+
+            public override void Write(Utf8JsonWriter writer, T value, JsonSerializerOptions options)
+            {
+                (value as ISerializationCallbackReceiver)?.OnBeforeSerialize();
+                writer.WriteStartObject();
+                foreach (var field in fields)
+                {
+                    writer.WritePropertyName(field.Name);
+                    JsonSerializer.Serialize(writer, field.GetValue(value), field.FieldType, options);
+                }
+                writer.WriteEndObject();
             }
         }
     }
