@@ -22,7 +22,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5;
 
         public static Camera main => Engine.All<Camera>().FirstOrDefault(c => c.tag == "MainCamera" && c.enabled);

@@ -15,9 +15,6 @@ namespace UnityEngine.SceneManagement
         /// <summary>Raised before a scene's objects are destroyed for the next one.</summary>
         public static event Action sceneUnloading;
 
-        /// <summary>The name of the scene built last.</summary>
-        public static string current { get; private set; }
-
         /// <summary>Host entry point: the builder that makes a scene's objects.</summary>
         public static void Register(string name, Action build) => builders[name] = build;
 
@@ -43,14 +40,12 @@ namespace UnityEngine.SceneManagement
         /// <summary>Host entry point: builds a scene at once, its objects waking together when it is done.</summary>
         public static void Build(string name)
         {
-            current = name;
             Engine.Deferred(builders[name]);
         }
 
         internal static void Reset()
         {
             pending = null;
-            current = null;
             sceneUnloading?.Invoke();
         }
     }
