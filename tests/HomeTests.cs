@@ -322,6 +322,7 @@ namespace Tests
             Game.Returning("HoboScene", p => { p.Life = 50; p.Level = 2; p.Passives.ClothLevel = 4; p.Clothes[1].Acquired = true; });
             Game.Do("click Stats");
 
+            Assert.Equal("47.6 %", Game.Text("Life"));
             Assert.Equal("2", Game.Text("Level"));
             Assert.Equal("24 s", Game.Text("TapTime"));
             Assert.Equal("0", Game.Text("DropLevel"));

@@ -27,6 +27,9 @@ namespace Tests
             Engine.Frame();
             Assert.True(falling[0].transform.position.y < y);
             Assert.InRange(Game.Get<Image>("Clock").fillAmount, 0.85f, 0.95f);
+            // The walls stand just outside the 5.625 wide screen, at its top.
+            Assert.Equal(new Vector3(-3.0625f, 5), Game.Find("LeftWall(Clone)").transform.position);
+            Assert.Equal(new Vector3(3.3125f, 5), Game.Find("RightWall(Clone)").transform.position);
 
             var bottle = Game.Drop("Bottle");
             Game.Do("tap 540 960");
@@ -69,6 +72,7 @@ namespace Tests
             Game.Do("tap 540 960");
             Assert.Equal(life - 5, Game.Player.Life, 1);
             Assert.Equal("1", Game.Text("Combo"));
+            Assert.NotEqual(0, Camera.main.transform.position.x);
 
             var brick = Game.Drop("Brick");
             Game.Do("tap 540 960");
@@ -195,6 +199,9 @@ namespace Tests
             Assert.Equal("x5", Game.Text("BottlePrice"));
             Assert.Equal(20, Game.Player.Money);
             Assert.Equal(2, Game.Player.CollectedFood.Single(f => f.name == "Apple").count);
+            Assert.Equal("GeneralSprites/Apple", Game.Sprite("Collected1"));
+            Assert.Equal("1", Game.Text("CollectedCount1"));
+            Assert.Null(Game.Find("Collected2"));
             Assert.Equal("10", Game.Text("ResultMoney"));
 
             Game.Do("click Sell");
