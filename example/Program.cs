@@ -90,7 +90,7 @@ namespace Example
             var card = Engine.Objects.Where(o => Named(o, name) && o.activeInHierarchy && o.GetComponent<FoodCard>() != null).Skip(nth - 1).FirstOrDefault();
             if (card != null)
             {
-                card.GetComponentInParent().onSelectionChange.Invoke(card);
+                ScrollViewOf(card).onSelectionChange.Invoke(card);
                 return;
             }
             var button = Find<Button>(name, nth);
@@ -99,7 +99,7 @@ namespace Example
             button.onClick.Invoke();
         }
 
-        private static ScrollView GetComponentInParent(this GameObject o)
+        private static ScrollView ScrollViewOf(GameObject o)
         {
             for (var t = o.transform; t != null; t = t.parent)
                 if (t.GetComponent<ScrollView>() is ScrollView view)

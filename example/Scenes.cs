@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.TapSceneScripts.Logic;
@@ -14,7 +13,6 @@ using PassivesSceneScripts;
 using Scripts;
 using StatsScene;
 using TapSceneScripts;
-using TapSceneScripts.Animation;
 using TapSceneScripts.Logic;
 using TapSceneScripts.Tools;
 using TapSceneScripts.UI;

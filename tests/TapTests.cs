@@ -1,5 +1,4 @@
 using System.Linq;
-using Assets.Scripts.TapSceneScripts.Logic;
 using TapSceneScripts;
 using TapSceneScripts.Logic;
 using UnityEngine;
