@@ -79,5 +79,13 @@ namespace Tests
             item.transform.position = Vector3.zero;
             return item;
         }
+
+        /// <summary>Drops an item of that kind at the middle of the screen and taps it there.</summary>
+        public static GameObject Tap(string kind)
+        {
+            var item = Drop(kind);
+            Do("tap 540 960");
+            return item;
+        }
     }
 }

@@ -30,15 +30,13 @@ namespace Tests
             Assert.Equal(new Vector3(-3.0625f, 5), Game.Find("LeftWall(Clone)").transform.position);
             Assert.Equal(new Vector3(3.3125f, 5), Game.Find("RightWall(Clone)").transform.position);
 
-            var bottle = Game.Drop("Bottle");
-            Game.Do("tap 540 960");
+            var bottle = Game.Tap("Bottle");
 
             Assert.False(bottle.activeSelf);
             Assert.Equal(5, Score.score);
             Assert.Equal(1, Score.GetCollectedBottleNumber());
             Assert.Equal("5", Game.Text("TapText1"));
-            Game.Drop("Bottle");
-            Game.Do("tap 540 960");
+            Game.Tap("Bottle");
             Assert.Equal("2", Game.Text("Combo"));
             Assert.Equal(15, Score.score);
         }
@@ -47,39 +45,31 @@ namespace Tests
         public void EachKindOfItemDoesItsThingWhenTapped()
         {
             Game.Returning("TapScene", p => { p.Level = 5; p.Passives.ContainerLevel = 4; p.Life = 80; });
-            Game.Drop("Can");
-            Game.Do("tap 540 960");
+            Game.Tap("Can");
             Assert.Equal(1, Score.GetCollectedCanNumber());
 
             var money = Game.Player.Money;
-            Game.Drop("Coin");
-            Game.Do("tap 540 960");
+            Game.Tap("Coin");
             Assert.Equal(money + 25, Game.Player.Money);
 
-            Game.Drop("Sausage");
-            Game.Do("tap 540 960");
-            Game.Drop("Sausage");
-            Game.Do("tap 540 960");
+            Game.Tap("Sausage");
+            Game.Tap("Sausage");
             Assert.Equal(2, Score.CollectedFoodList.Single(f => f.name == "Sausage").count);
 
-            Game.Drop("SuperBottle");
-            Game.Do("tap 540 960");
+            Game.Tap("SuperBottle");
             Assert.Equal(1, Score.GetCollectedBottleNumber());
 
             var life = Game.Player.Life;
-            Game.Drop("Trash");
-            Game.Do("tap 540 960");
+            Game.Tap("Trash");
             Assert.Equal(life - 5, Game.Player.Life, 1);
             Assert.Equal("1", Game.Text("Combo"));
             Assert.NotEqual(0, Camera.main.transform.position.x);
 
-            var brick = Game.Drop("Brick");
-            Game.Do("tap 540 960");
+            var brick = Game.Tap("Brick");
             Assert.True(brick.activeSelf);
             brick.SetActive(false);
 
-            var ice = Game.Drop("Ice");
-            Game.Do("tap 540 960");
+            var ice = Game.Tap("Ice");
             Assert.NotNull(Game.Find("IceEffect"));
             Assert.True(ice.transform.position.x < -20);
             var frozen = Generator.TapRangesPool.SelectMany(r => r.TappablesPool).First(i => i.activeSelf && i != ice);
@@ -91,8 +81,7 @@ namespace Tests
 
             life = Game.Player.Life;
             var score = Score.score;
-            var bomb = Game.Drop("Bomb");
-            Game.Do("tap 540 960");
+            var bomb = Game.Tap("Bomb");
             Assert.Equal(life - 30, Game.Player.Life, 1);
             Assert.False(bomb.activeSelf);
             Assert.Equal(System.Math.Max(0, score - 10), Score.score);
@@ -102,8 +91,7 @@ namespace Tests
         public void NoLifeLeftEndsTheRoundWithTheLostPanel()
         {
             Game.Returning("TapScene", p => p.Life = 3);
-            Game.Drop("Trash");
-            Game.Do("tap 540 960");
+            Game.Tap("Trash");
             Engine.Frame();
 
             Assert.Equal(0, Game.Player.Life);
@@ -186,11 +174,9 @@ namespace Tests
             Game.Returning("TapScene", p => p.Money = 10);
             for (var i = 0; i < 2; i++)
             {
-                Game.Drop("Bottle");
-                Game.Do("tap 540 960");
+                Game.Tap("Bottle");
             }
-            Game.Drop("Apple");
-            Game.Do("tap 540 960");
+            Game.Tap("Apple");
             Engine.Run(24);
 
             Assert.NotNull(Game.Find("ResultCanvas"));
@@ -225,20 +211,16 @@ namespace Tests
         public void PaymentsGrowWithLevelAndDoubleWithTheAdBonus()
         {
             Game.Returning("TapScene", p => { p.Level = 10; p.Money = 0; });
-            Game.Drop("Bottle");
-            Game.Do("tap 540 960");
-            Game.Drop("Can");
-            Game.Do("tap 540 960");
+            Game.Tap("Bottle");
+            Game.Tap("Can");
             Engine.Run(24);
             // (int)(5 * 1.3) for the bottle, (int)(2 * 1.7) for the can.
             Assert.Equal(6 + 3, Game.Player.Money);
             Assert.Equal("x6", Game.Text("BottlePrice"));
 
             Game.Returning("TapScene", p => { p.Level = 10; p.Money = 0; p.AdBonusTime = 100; });
-            Game.Drop("Bottle");
-            Game.Do("tap 540 960");
-            Game.Drop("Can");
-            Game.Do("tap 540 960");
+            Game.Tap("Bottle");
+            Game.Tap("Can");
             Engine.Run(24);
             Assert.Equal(2 * (6 + 3), Game.Player.Money);
             Assert.Equal("x12", Game.Text("BottlePrice"));
@@ -249,10 +231,8 @@ namespace Tests
         public void ALevelUpShowsItsPanelAndTheItemItUnlocks()
         {
             Game.Returning("TapScene", p => p.Experience = 170);
-            Game.Drop("Bottle");
-            Game.Do("tap 540 960");
-            Game.Drop("Bottle");
-            Game.Do("tap 540 960");
+            Game.Tap("Bottle");
+            Game.Tap("Bottle");
             Engine.Run(24);
 
             Assert.Equal(2, Game.Player.Level);
