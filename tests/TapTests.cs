@@ -172,10 +172,8 @@ namespace Tests
         public void TheResultPaysForBottlesAndCansAndSellingGoesHome()
         {
             Game.Returning("TapScene", p => p.Money = 10);
-            for (var i = 0; i < 2; i++)
-            {
-                Game.Tap("Bottle");
-            }
+            Game.Tap("Bottle");
+            Game.Tap("Bottle");
             Game.Tap("Apple");
             Engine.Run(24);
 
