@@ -117,6 +117,7 @@ namespace Tests
         {
             Game.Start("InitialScene");
             Game.Do("type Name Stefan");
+            Game.Do("type Name Stefano");
             Game.Do("type Name");
             Assert.Equal("InitialScene/nextButtonUnactive", Game.Sprite("Begin"));
             Game.Do("click Begin");

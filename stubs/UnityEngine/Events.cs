@@ -15,7 +15,7 @@ namespace UnityEngine.Events
         private readonly List<UnityAction> calls = new List<UnityAction>();
 
         public void AddListener(UnityAction call) => calls.Add(call);
-        public void RemoveListener(UnityAction call) => calls.Remove(call);
+        public void RemoveListener(UnityAction call) => calls.RemoveAll(c => c == call);
         public void RemoveAllListeners() => calls.Clear();
 
         public void Invoke()

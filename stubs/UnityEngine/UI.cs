@@ -36,6 +36,7 @@ namespace UnityEngine.UI
             get => sliderValue;
             set
             {
+                value = System.Math.Clamp(value, 0f, 1f);
                 if (value == sliderValue)
                     return;
                 sliderValue = value;
@@ -55,6 +56,7 @@ namespace UnityEngine.UI
             get => dropdownValue;
             set
             {
+                value = System.Math.Max(0, System.Math.Min(value, options.Count - 1));
                 if (value == dropdownValue)
                     return;
                 dropdownValue = value;
