@@ -65,8 +65,8 @@ namespace Tests
 
             Assert.Equal(7, Game.Player.AdBonusTime);
             Assert.Equal(2, Game.Player.ToolGroups[0].Tools[0].regenerationTime);
-            // The regeneration was fixed when the player was made, at MaxLife 95.
-            Assert.Equal(50 + 3 * 0.5 / 2000 * 95, Game.Player.Life, 3);
+            // The regeneration follows the loaded player's MaxLife, 100 at level 1.
+            Assert.Equal(50 + 3 * 0.5 / 2000 * 100, Game.Player.Life, 3);
 
             Game.Player.Life = Game.Player.MaxLife - 0.01f;
             Engine.Run(1);
@@ -123,9 +123,10 @@ namespace Tests
             Game.Do("click Begin");
             Assert.NotNull(Game.Find("Begin"));
 
-            Game.Returning("InitialScene");
+            Game.Returning("InitialScene", p => p.hoboModel.hairColourVersion = 3);
             Engine.Frame();
             Assert.NotNull(Game.Find("Play"));
+            Assert.Equal(3, Game.Player.hoboModel.hairColourVersion);
         }
 
         [Fact]
@@ -237,7 +238,10 @@ namespace Tests
 
             Assert.Null(Game.Find("BonusDialog"));
             Assert.Equal(600, Game.Player.AdBonusTime, 0);
-            Assert.StartsWith("Sell x2\n", Game.Text("Bonus"));
+            Assert.Equal("Sell x2\n10:00", Game.Text("Bonus"));
+            Game.Player.AdBonusTime = 119.7f;
+            Engine.Run(0.2f);
+            Assert.Equal("Sell x2\n01:59", Game.Text("Bonus"));
         }
 
         [Fact]

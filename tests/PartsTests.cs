@@ -37,7 +37,9 @@ namespace Tests
             ui.AddComponent<Canvas>();
             var button = ui.AddComponent<Button>();
             ui.AddComponent<FontAdjustmentScript>().myText = text;
-            ui.AddComponent<ButtonSizeController>().myButton = button;
+            var sized = new GameObject("Sized").AddComponent<LayoutElement>();
+            sized.preferredHeight = 90;
+            ui.AddComponent<ButtonSizeController>().myButton = sized.gameObject.AddComponent<Button>();
             ui.AddComponent<ButtonSizeAlligement>().itemButton = button;
             ui.AddComponent<ScalingGridLayout>();
             ui.AddComponent<SetUpCanvas>();
@@ -46,6 +48,7 @@ namespace Tests
             Assert.Equal(100, text.fontSize);
             Assert.Equal(260, ui.GetComponent<LayoutElement>().preferredHeight);
             Assert.Equal(1000, ui.GetComponent<LayoutElement>().preferredWidth);
+            Assert.Equal(260, sized.preferredHeight);
             Assert.Equal(300, ui.GetComponent<GridLayoutGroup>().cellSize.y);
             Assert.Equal(RenderMode.ScreenSpaceCamera, ui.GetComponent<Canvas>().renderMode);
             var size = new ObjectSizeScaler().ScaleRectTransform(text, 0, 0, 3840);

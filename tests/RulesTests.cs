@@ -64,8 +64,8 @@ namespace Tests
             Assert.Null(shelters.Next);
             Assert.Equal(1, shelters.Progress);
             player.Passives.ShelterLevel = 2;
-            // The increase was fixed when the logic was made, at level 2 (MaxLife 105).
-            Assert.Equal(3 * 0.5 / 2000 * 105, shelters.HealthRegenBonus, 3);
+            // The increase follows MaxLife, 395 at level 60.
+            Assert.Equal(3 * 0.5 / 2000 * 395, shelters.HealthRegenBonus, 3);
         }
 
         [Fact]

@@ -27,7 +27,7 @@ namespace Tests
             Assert.True(falling[0].transform.position.y < y);
             Assert.InRange(Game.Get<Image>("Clock").fillAmount, 0.85f, 0.95f);
             // The walls stand just outside the 5.625 wide screen, at its top.
-            Assert.Equal(new Vector3(-3.0625f, 5), Game.Find("LeftWall(Clone)").transform.position);
+            Assert.Equal(new Vector3(-3.3125f, 5), Game.Find("LeftWall(Clone)").transform.position);
             Assert.Equal(new Vector3(3.3125f, 5), Game.Find("RightWall(Clone)").transform.position);
 
             var bottle = Game.Tap("Bottle");
@@ -39,6 +39,7 @@ namespace Tests
             Game.Tap("Bottle");
             Assert.Equal("2", Game.Text("Combo"));
             Assert.Equal(15, Score.score);
+            Assert.Equal("15", Game.Text("Score"));
         }
 
         [Fact]

@@ -19,6 +19,7 @@ namespace GeneralScripts {
             scaledButtonHeight = Mathf.RoundToInt(baseButtonHeight * uiScale);
 
             Button button = myButton.GetComponent<Button>();
+            button.GetComponent<LayoutElement>().preferredHeight = scaledButtonHeight;
         }
     }
 }

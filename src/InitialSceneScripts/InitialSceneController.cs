@@ -19,12 +19,13 @@ namespace InitialSceneScripts
 
         void Start()
         {
-            // LoadScene completes on the next frame, so the rest of Start still runs for a
-            // returning player.
+            // LoadScene completes on the next frame, so a returning player leaves Start here and
+            // keeps the saved look.
             bool firstGame = GameControlScript.Instance.Player.FirstGame;
             if (!firstGame)
             {
                 SceneManager.LoadScene("HoboScene");
+                return;
             }
 
             hoboModel = GameControlScript.Instance.Player.hoboModel;

@@ -7,10 +7,9 @@ namespace GeneralScripts.Logic
     public static float ShelterLifeRegenPerLevel = 0.5f;
     
     /// <summary>
-    /// Read once when this object is built, so later MaxLife changes are ignored. MaxLife 2000
-    /// gives 0.5 per level.
+    /// Read from the current MaxLife each time it is used. MaxLife 2000 gives 0.5 per level.
     /// </summary>
-    private readonly float HealthRegenIncrease = 0.5f / 2000 * GameControlScript.Instance.Player.MaxLife;
+    private float HealthRegenIncrease => 0.5f / 2000 * GameControlScript.Instance.Player.MaxLife;
 
     public float HealthRegenBonus
     {

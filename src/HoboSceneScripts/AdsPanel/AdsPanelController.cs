@@ -84,7 +84,7 @@ namespace HoboSceneScripts.AdsPanel
       float minutes = Mathf.Floor(time / 3600);
 
       string seconds = Mathf.Floor((time - minutes * 3600) / 60).ToString("00");
-      float fraction = time % 60;
+      float fraction = Mathf.Floor(time % 60);
       string fractionText = fraction.ToString("00");
 
       if (minutes <= 0)

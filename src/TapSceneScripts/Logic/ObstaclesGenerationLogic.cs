@@ -32,9 +32,8 @@ namespace TapSceneScripts.Logic
             // The UI width is divided by 100 to convert it to world units, assuming 100 pixels per
             // unit.
             wallObstacleWidth = leftWall.GetComponent<RectTransform>().rect.width / 100;
-            // The left wall uses half the width in the offset term, so the two sides are not
-            // symmetric.
-            Vector2 newPosition = new Vector2((-screenWidth - wallObstacleWidth / 2) / 2, screenHeigh / 2);
+            // Mirrors the right wall: screenWidth 10 and wall 1 puts the centre at x = -5.5.
+            Vector2 newPosition = new Vector2((-screenWidth - wallObstacleWidth) / 2, screenHeigh / 2);
             GameObject newWall = Instantiate(leftWall);
             newWall.transform.position = newPosition;
         }

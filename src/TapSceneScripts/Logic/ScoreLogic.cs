@@ -47,6 +47,7 @@ namespace TapSceneScripts.Logic
             {
                 score = 0;
             }
+            scoreText.text = score.ToString();
         }
 
         /// <summary>
