@@ -90,7 +90,8 @@ namespace Example
             dialogs.dialogPrefab = bubble;
             dialogs.hoboButton = Button("Hobo", screen);
 
-            Obj("TopPanel", screen).AddComponent<TopPanelController>().hoboMoneyText = Label("Money", screen);
+            var topPanel = Obj("TopPanel", screen).AddComponent<TopPanelController>();
+            topPanel.hoboMoneyText = Label("Money", screen);
             HealthBar(screen);
 
             var tabs = new Dictionary<string, (Button open, Button back, Transform panel)>();
@@ -101,11 +102,14 @@ namespace Example
                 var back = Button(name + "Back", panel.transform);
                 open.onClick.AddListener(() => panel.SetActive(true));
                 back.onClick.AddListener(() => panel.SetActive(false));
+                back.onClick.AddListener(topPanel.RefreshMoneyText);
                 tabs[name] = (open, back, panel.transform);
             }
             FoodPanel(tabs["Food"].panel, prefabs.transform);
             PassivesPanel(tabs["Passives"].panel);
             ToolsPanel(tabs["Tools"].panel);
+            tabs["Tools"].open.onClick.AddListener(tabs["Tools"].panel.GetComponent<ToolControlScript>().ToolScreenRefresh);
+            tabs["Passives"].open.onClick.AddListener(tabs["Passives"].panel.GetComponent<PassivesController>().RefreshMoneyText);
             StatsPanel(tabs["Stats"].panel, prefabs.transform);
             SettingsPanel(tabs["Settings"].panel);
 

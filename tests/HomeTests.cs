@@ -296,6 +296,11 @@ namespace Tests
             Assert.True(Game.Player.Clothes[1].Acquired);
             Assert.True(HoboDialogController.outfitUnlocked);
             Assert.Equal("Yeah! New outfit available!", Game.Text("HoboSays"));
+
+            Game.Do("click PassivesBack");
+            Game.Player.Money = 60;
+            Game.Do("click Passives");
+            Assert.Equal("60", Game.Text("PassivesMoney"));
         }
 
         [Fact]
@@ -319,6 +324,13 @@ namespace Tests
             // 1:28 left at level 2: 25 for the minute, 10 for the level.
             Assert.Equal(450 - 35, Game.Player.Money);
             Assert.Equal("415", Game.Text("ToolsMoney"));
+
+            // Closing refreshes the money label; reopening shows the time left now.
+            Game.Do("click ToolsBack");
+            Assert.Equal("415", Game.Text("Money"));
+            Game.Player.ToolGroups[0].Tools[0].regenerationTime = 30;
+            Game.Do("click Tools");
+            Assert.Equal("0:30", Game.Text("CoffeeTimeLeft"));
         }
 
         [Fact]
