@@ -378,7 +378,7 @@ namespace Example
             var wall = Obj(name, prefabs);
             wall.tag = "obstacle";
             wall.AddComponent<RectTransform>().sizeDelta = new Vector2(100, 1000);
-            wall.AddComponent<BoxCollider2D>().size = new Vector2(1, 10);
+            wall.AddComponent<BoxCollider2D>().size = new Vector2(1, 20);
             return wall;
         }
 

@@ -29,6 +29,12 @@ namespace Tests
             // The walls stand just outside the 5.625 wide screen, at its top.
             Assert.Equal(new Vector3(-3.3125f, 5), Game.Find("LeftWall(Clone)").transform.position);
             Assert.Equal(new Vector3(3.3125f, 5), Game.Find("RightWall(Clone)").transform.position);
+            // An item thrown at a wall low on the screen stays on it, against the wall's inner side.
+            var thrown = Game.Drop("Can");
+            thrown.transform.position = new Vector3(0, -3);
+            thrown.GetComponent<Rigidbody2D>().velocity = new Vector2(20, 0);
+            Engine.Run(0.5f);
+            Assert.Equal(2.8125f - 0.3f, thrown.transform.position.x, 2);
 
             var bottle = Game.Tap("Bottle");
 
@@ -134,6 +140,10 @@ namespace Tests
 
             Game.Do("click UseTool 2");
             Assert.Equal(-2, Game.Find("BoardTool(Clone)").transform.position.y, 1);
+            var can = Game.Drop("Can");
+            Engine.Run(2);
+            // It rests on the board's top (-1.85), half its height above.
+            Assert.Equal(-1.55f, can.transform.position.y, 2);
 
             Game.Do("click UseTool 3");
             var spray = Game.Find("SprayTool(Clone)");
@@ -147,6 +157,8 @@ namespace Tests
             Assert.Null(Game.Find("CoffeeEffect"));
             Assert.Null(Game.Find("ToolSlot1Shade"));
             Assert.Null(Game.Find("CoffeeTool(Clone)"));
+            // The board is gone and the can falls on.
+            Assert.True(can.transform.position.y < -3);
         }
 
         [Fact]
