@@ -41,11 +41,12 @@ public class HoboDialog : MonoBehaviour
     }
 
     /// <summary>
-    /// duration is in seconds and replaces the stored lifetime. Each call starts its own close
-    /// timer.
+    /// duration is in seconds and replaces the stored lifetime. Each call replaces the earlier
+    /// close timer with its own.
     /// </summary>
     public void ShowDialog(string text, int duration)
     {
+        StopAllCoroutines();
         dialogLifeTime = duration;
         hoboText = textObject.GetComponent<Text>();
         hoboText.text = text;

@@ -41,6 +41,9 @@ namespace Tests
             var save = JsonUtility.FromJson<GameSaveData>(prefs["gameState"]);
             Assert.Equal(40, save.money);
             save.leaveTime = DateTime.Now.AddSeconds(-120).ToFileTime();
+            // A save made before the last clothes set was added still restores the shelters.
+            save.clothes.RemoveAt(save.clothes.Count - 1);
+            save.shelters[1].upgraded = true;
             prefs["gameState"] = JsonUtility.ToJson(save);
             Game.Start("LoadingScene", JsonSerializer.Serialize(prefs));
 
@@ -51,6 +54,7 @@ namespace Tests
             Assert.Equal(379, Game.Player.ToolGroups[0].Tools[1].regenerationTime, 0);
             Assert.Equal(50 + 121 * 0.025, Game.Player.Life, 1);
             Assert.False(Game.Player.FirstGame);
+            Assert.True(Game.Player.Shelters[1].Acquired);
         }
 
         [Fact]
@@ -185,6 +189,15 @@ namespace Tests
             Assert.NotNull(Game.Find("HealthTimer"));
             // 60 is the next segment: 13 life at 0.025 a second is 520 s, plus one.
             Assert.Equal("8:41", Game.Text("HealthTimer"));
+
+            // Falling to half in a round shows the timer, counting down: the trash leaves 47 and
+            // the seconds since regenerate a little.
+            Game.Returning("TapScene", p => p.Life = 52);
+            Game.Tap("Trash");
+            Engine.Run(1);
+            Assert.Equal("8:39", Game.Text("HealthTimer"));
+            Engine.Run(1);
+            Assert.Equal("8:38", Game.Text("HealthTimer"));
         }
 
         [Fact]

@@ -164,9 +164,12 @@ namespace GeneralScripts
 
         private IEnumerator Timer()
         {
-            // Runs only while progress is at or below 0.5 and ends once it rises above that.
-            while (healthProgress <= 0.5f)
+            // Counts down while progress is at or below 0.5 and waits while it is above that.
+            while (true)
             {
+                while (healthProgress > 0.5f)
+                    yield return new WaitForSeconds(1);
+
                 var lifeSegments = Mathf.FloorToInt(healthObjectList.Count * healthProgress);
                 // Size of one segment. MaxLife 100 over 5 segments gives 20.
                 var lifePortion = player.MaxLife / lifeList.Count;

@@ -243,9 +243,9 @@ namespace GeneralScripts
 
 				if (gameData.clothes != null)
 				{
-					// Loops over the player's list, so a save with fewer entries throws here and
-					// the catch skips every later passive in this method.
-					for (int i = 0; i < playerState.Clothes.Count; i++)
+					// Loops over the entries both lists hold, so a save made before an item was
+					// added leaves the new ones at their defaults.
+					for (int i = 0; i < Math.Min(playerState.Clothes.Count, clothesSavedData.Count); i++)
 					{
 						playerState.Clothes[i].Acquired = clothesSavedData[i].upgraded;
 					}
@@ -265,7 +265,7 @@ namespace GeneralScripts
 
 				if (gameData.shelters != null)
 				{
-					for (int i = 0; i < playerState.Shelters.Count; i++)
+					for (int i = 0; i < Math.Min(playerState.Shelters.Count, sheltersSavedData.Count); i++)
 					{
 						playerState.Shelters[i].Acquired = gameData.shelters[i].upgraded;
 						playerState.Shelters[i].CollectedOnTheScene = gameData.shelters[i].unlockOnScene;
@@ -276,7 +276,7 @@ namespace GeneralScripts
 
 				if (gameData.containers != null)
 				{
-					for (int i = 0; i < playerState.Containers.Count; i++)
+					for (int i = 0; i < Math.Min(playerState.Containers.Count, containersSavedData.Count); i++)
 					{
 						playerState.Containers[i].Acquired = gameData.containers[i].upgraded;
 						playerState.Containers[i].CollectedOnTheScene = gameData.containers[i].unlockOnScene;

@@ -44,6 +44,8 @@ namespace InitialSceneScripts
 
         private void BeginGame()
         {
+            // Removed first, so typing more letters keeps a single start handler.
+            beginButton.onClick.RemoveListener(LoadHoboScene);
             beginButton.onClick.AddListener(LoadHoboScene);
         }
 

@@ -10,10 +10,9 @@ namespace Scripts
     {
         public List<string> hoboTexts;
 
-        // Use this for initialization
-        void Start()
+        // Filled in Awake, which runs before any Start, so HoboTextsManager.Start finds the list.
+        void Awake()
         {
-            // Must run before HoboTextsManager.Start reads the list, or the list is empty or null.
             hoboTexts = new List<string>();
             hoboTexts.Add("Kierownikuu!");
             hoboTexts.Add("Aale ja Cie szanuje");

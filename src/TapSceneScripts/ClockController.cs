@@ -62,7 +62,7 @@ namespace TapSceneScripts
                     clockFrameAdd.SetActive(true);
                     if (alarmSound != null)
                     {
-                        tickingSound.Stop();
+                        if (tickingSound != null) tickingSound.Stop();
                         alarmSound.Play();
                     }
                 }

@@ -37,12 +37,11 @@ namespace TapSceneScripts
         {
             clockController = tapSceneControler.GetComponent<ClockController>();
             clockController.playing = false;
-            // Either source alone can be playing, but both are stopped here, so both must be
-            // assigned whenever either one is.
+            // Either source alone can be assigned and playing; each one that is set is stopped.
             if ((alarmSound != null && alarmSound.isPlaying) || (tickingsound != null && tickingsound.isPlaying))
             {
-                alarmSound.Stop();
-                tickingsound.Stop();
+                if (alarmSound != null) alarmSound.Stop();
+                if (tickingsound != null) tickingsound.Stop();
             }
             laugh.Play();
             exitButton.onClick.AddListener(Return);

@@ -28,8 +28,8 @@ namespace TapSceneScripts
             clockController.playing = false;
             if ((alarmSound != null && alarmSound.isPlaying) || (tickingsound != null && tickingsound.isPlaying))
             {
-                alarmSound.Stop();
-                tickingsound.Stop();
+                if (alarmSound != null) alarmSound.Stop();
+                if (tickingsound != null) tickingsound.Stop();
             }
             backButton.onClick.AddListener(Return);
             if (lostSound != null)

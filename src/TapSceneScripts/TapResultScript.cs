@@ -77,8 +77,8 @@ namespace TapSceneScripts
 
             if ((alarmSound != null && alarmSound.isPlaying) || (tickingsound != null && tickingsound.isPlaying))
             {
-                alarmSound.Stop();
-                tickingsound.Stop();
+                if (alarmSound != null) alarmSound.Stop();
+                if (tickingsound != null) tickingsound.Stop();
             }
 
             player = GameControlScript.Instance.Player;

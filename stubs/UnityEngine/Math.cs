@@ -102,6 +102,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public static float Abs(float f) => Math.Abs(f);
         public static float Max(float a, float b) => Math.Max(a, b);
         public static float Floor(float f) => (float)Math.Floor(f);
         public static int FloorToInt(float f) => (int)Math.Floor(f);

@@ -40,9 +40,9 @@ namespace TapSceneScripts.Tools
                 {
                     item.gameObject.transform.position =
                         Vector2.MoveTowards(item.transform.position, endingPointPosition, 0.08f);
-                    if (item.transform.position.x - endingPointPosition.x <= 0.01)
+                    if (Mathf.Abs(item.transform.position.x - endingPointPosition.x) <= 0.01)
                     {
-                        if (item.transform.position.y - endingPointPosition.y <= 0.01)
+                        if (Mathf.Abs(item.transform.position.y - endingPointPosition.y) <= 0.01)
                         {
                             item.gameObject.SetActive(false);
                             tempItemList.Add(item);
