@@ -121,8 +121,8 @@ namespace TapSceneScripts
             {
                 var sector = UnityEngine.Random.Range(0f, 1f);
 
-                // only items that are not active; a sector at or past the last range, which may
-                // end just below 1, takes the last one
+                // only items that are not active
+                // A sector at or past the last range, which may end just below 1, takes the last.
                 var selectedTap = TapRangesPool.FirstOrDefault(t => t.Range > sector) ?? TapRangesPool.Last();
                 var activeItems = selectedTap.TappablesPool.Where(t => t.activeInHierarchy == false).ToList();
                 // When every pooled copy of the chosen type is already on screen, this step spawns
