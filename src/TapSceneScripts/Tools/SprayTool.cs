@@ -1,7 +1,6 @@
 using GeneralScripts.Model;
 using GeneralScripts.Utils;
 using TapSceneScripts.Tools.Common;
-using TapScripts.Model;
 using UnityEngine;
 
 namespace TapSceneScripts.Tools
@@ -12,9 +11,9 @@ namespace TapSceneScripts.Tools
         Object cleanKind;
         Vector2 position;
 
-        public SprayTool(Tool getTool)
+        public SprayTool(Tool tool)
         {
-            tool = getTool;
+            this.tool = tool;
         }
 
         public void Use()
@@ -28,7 +27,7 @@ namespace TapSceneScripts.Tools
                     position = new Vector2(0, -ScreenUtils.NormalizedScreenHeight/2f);
                     break;
                 case ToolStage.Gold: cleanKind = Resources.Load("Prefabs/Vacuum", typeof(GameObject));
-                    position = new Vector2(ScreenUtils.NormalizedScreenWidth * 0.25f, 0); ;
+                    position = new Vector2(ScreenUtils.NormalizedScreenWidth * 0.25f, 0);
                     break;
             }
 

@@ -8,7 +8,3 @@ namespace TapSceneScripts.Tools.Common
         void Use();
     }
 }
-
-namespace TapScripts.Model
-{
-}
