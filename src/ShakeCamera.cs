@@ -7,7 +7,7 @@ public class ShakeCamera : MonoBehaviour
     /// </summary>
     private const float maxShakeTime = 0.3f;
 
-    private float shakeTime = 0.3f;
+    private float shakeTime = maxShakeTime;
 
     public float speed = 40;
     public float amount = 0.04f;

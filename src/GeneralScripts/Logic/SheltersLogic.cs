@@ -9,7 +9,7 @@ namespace GeneralScripts.Logic
     /// <summary>
     /// Read from the current MaxLife each time it is used. MaxLife 2000 gives 0.5 per level.
     /// </summary>
-    private float HealthRegenIncrease => 0.5f / 2000 * GameControlScript.Instance.Player.MaxLife;
+    private float HealthRegenIncrease => ShelterLifeRegenPerLevel / 2000 * GameControlScript.Instance.Player.MaxLife;
 
     public float HealthRegenBonus
     {
