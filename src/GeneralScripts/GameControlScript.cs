@@ -44,11 +44,11 @@ namespace GeneralScripts
                 // Counts the ad bonus down by one per tick and never lets it go below zero.
                 Player.AdBonusTime = Mathf.Max(0, Player.AdBonusTime - 1);
                 playerLogic.HandleTimeChange(Player);
-                var lifeRenegated = sheltersLogic.HealthRegenBonus + Player.Life;
+                var lifeRegenerated = sheltersLogic.HealthRegenBonus + Player.Life;
 
                 // Regenerated life is capped at MaxLife.
-                if (lifeRenegated < Player.MaxLife)
-                    Player.Life = lifeRenegated;
+                if (lifeRegenerated < Player.MaxLife)
+                    Player.Life = lifeRegenerated;
                 else
                     Player.Life = Player.MaxLife;
 

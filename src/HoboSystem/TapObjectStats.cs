@@ -30,6 +30,6 @@ namespace HoboSystem
         public static readonly float bottleGravityScale = 1;
         public static readonly float canGravityScale = 1;
         public static readonly float trashGravityScale = 1;
-        public static readonly float superBottleGracityScale = 1;
+        public static readonly float superBottleGravityScale = 1;
     }
 }

@@ -81,9 +81,9 @@ namespace TapSceneScripts
             var clothesLogic = new ClothesLogic();
             clickerLifeTime = clothesLogic.GetTapTime(GameControlScript.Instance.Player);
             countAchivements = gameObject.GetComponent<CountAchivements>();
-            var tempScreenWidth = Camera.main.orthographicSize * 2.0 * Screen.width / Screen.height;
-            minGenerationPosition = (float)(-tempScreenWidth) / 2f;
-            maxGenerationPosition = (float)tempScreenWidth / 2f;
+            var screenWidth = Camera.main.orthographicSize * 2.0 * Screen.width / Screen.height;
+            minGenerationPosition = (float)(-screenWidth) / 2f;
+            maxGenerationPosition = (float)screenWidth / 2f;
             screenHeight = Camera.main.orthographicSize * 2.0;
             yGenerationPosition = (float)screenHeight;
             PrepareObjectPool(TapItems);
@@ -123,18 +123,18 @@ namespace TapSceneScripts
 
                 // only items that are not active
                 // A sector at or past the last range, which may end just below 1, takes the last.
-                var selectedTap = TapRangesPool.FirstOrDefault(t => t.Range > sector) ?? TapRangesPool.Last();
-                var activeItems = selectedTap.TappablesPool.Where(t => t.activeInHierarchy == false).ToList();
+                var selectedRange = TapRangesPool.FirstOrDefault(t => t.Range > sector) ?? TapRangesPool.Last();
+                var inactiveItems = selectedRange.TappablesPool.Where(t => t.activeInHierarchy == false).ToList();
                 // When every pooled copy of the chosen type is already on screen, this step spawns
                 // nothing and just waits.
-                if (activeItems.Count > 0)
+                if (inactiveItems.Count > 0)
                 {
-                    var selectedIndex = UnityEngine.Random.Range(0, activeItems.Count());
-                    var randomItem = activeItems[selectedIndex];
+                    var selectedIndex = UnityEngine.Random.Range(0, inactiveItems.Count());
+                    var randomItem = inactiveItems[selectedIndex];
                     randomItem.SetActive(true);
-                    var tapResult = randomItem.GetComponent<ITappableItem>();
+                    var tappable = randomItem.GetComponent<ITappableItem>();
                     // generate item
-                    if (tapResult is TapBrick)
+                    if (tappable is TapBrick)
                     {
                         PositionHeavyElement(randomItem);
                     }
@@ -152,25 +152,25 @@ namespace TapSceneScripts
 
         private void PositionElement(GameObject item, bool up)
         {
-            var androidWidthPosition = UnityEngine.Random.Range(minGenerationPosition, maxGenerationPosition);
+            var xPosition = UnityEngine.Random.Range(minGenerationPosition, maxGenerationPosition);
             // The height is the full ortho height ±20%. The camera half-height is half of that, so
             // items start above the visible area.
-            var androidHeightPosition = UnityEngine.Random.Range(yGenerationPosition -
-                            0.2f * yGenerationPosition, yGenerationPosition + 0.2f * yGenerationPosition); ;
+            var yPosition = UnityEngine.Random.Range(yGenerationPosition -
+                            0.2f * yGenerationPosition, yGenerationPosition + 0.2f * yGenerationPosition);
             if (up)
-                generationPosition = new Vector3(androidWidthPosition, androidHeightPosition, 0);
+                generationPosition = new Vector3(xPosition, yPosition, 0);
             else
-                generationPosition = new Vector3(androidWidthPosition, androidHeightPosition - 1.6f * (float)screenHeight, 0);
+                generationPosition = new Vector3(xPosition, yPosition - 1.6f * (float)screenHeight, 0);
 
             item.transform.position = generationPosition;
         }
 
         private void PositionHeavyElement(GameObject item)
         {
-            var androidWidthPosition = UnityEngine.Random.Range(0.8f * minGenerationPosition, 0.8f * maxGenerationPosition);
-            var androidHeightPosition = UnityEngine.Random.Range(yGenerationPosition -
-                            0.2f * yGenerationPosition, yGenerationPosition + 0.2f * yGenerationPosition); ;
-            generationPosition = new Vector3(androidWidthPosition, androidHeightPosition, 0);
+            var xPosition = UnityEngine.Random.Range(0.8f * minGenerationPosition, 0.8f * maxGenerationPosition);
+            var yPosition = UnityEngine.Random.Range(yGenerationPosition -
+                            0.2f * yGenerationPosition, yGenerationPosition + 0.2f * yGenerationPosition);
+            generationPosition = new Vector3(xPosition, yPosition, 0);
             item.transform.position = generationPosition;
         }
 
@@ -188,12 +188,12 @@ namespace TapSceneScripts
             }
         }
 
-        private void AddForceToObject(GameObject bot)
+        private void AddForceToObject(GameObject item)
         {
             var randomForce = UnityEngine.Random.Range(-40, 40);
             var randomForceUp = UnityEngine.Random.Range(350, 500);
-            var bodyC = bot.GetComponent<Rigidbody2D>();
-            bodyC.AddForce(new Vector2(randomForce, randomForceUp));
+            var body = item.GetComponent<Rigidbody2D>();
+            body.AddForce(new Vector2(randomForce, randomForceUp));
         }
 
         private void AddForceToFallingObject(GameObject fallingItem, bool right)
@@ -202,10 +202,10 @@ namespace TapSceneScripts
             var randomForceUp = UnityEngine.Random.Range(0, 120);
 
             if (!right)
-                randomForce *= (-1);
+                randomForce *= -1;
 
-            var bodyC = fallingItem.GetComponent<Rigidbody2D>();
-            bodyC.AddForce(new Vector2(randomForce, randomForceUp));
+            var body = fallingItem.GetComponent<Rigidbody2D>();
+            body.AddForce(new Vector2(randomForce, randomForceUp));
         }
 
         public void ChangeGravityScale(List<GameObject> targetPool, FallingObjectModel model)
@@ -229,11 +229,11 @@ namespace TapSceneScripts
 
             var available = prefabs.Where(p =>
             {
-                var go = p?.GetComponent<ITappableItem>();
+                var tappable = p?.GetComponent<ITappableItem>();
                 // Items are left out if they are above the player's level or outside the container
                 // level window.
-                if (go == null || hoboLevel < go.RequiredHoboLevel || containerLevel < go.RequiredContainerLevel ||
-                    containerLevel > go.MaxContainerLevel) return false;
+                if (tappable == null || hoboLevel < tappable.RequiredHoboLevel || containerLevel < tappable.RequiredContainerLevel ||
+                    containerLevel > tappable.MaxContainerLevel) return false;
 
                 return true;
             }
@@ -241,8 +241,8 @@ namespace TapSceneScripts
 
             var positive = available.Where(p =>
             {
-                var rq = p?.GetComponent<ITappableItem>();
-                return rq.IsPositive;
+                var tappable = p?.GetComponent<ITappableItem>();
+                return tappable.IsPositive;
             }
             );
 
@@ -250,67 +250,66 @@ namespace TapSceneScripts
             // normally.
             var negative = available.Except(positive);
 
-            var ruleOfStick = 1.0f * player.TapDifficulty;
-            var positiveRuleOfStick = 1.0f - ruleOfStick;
+            var negativeShare = player.TapDifficulty;
+            var positiveShare = 1.0f - negativeShare;
 
             var positiveSum = positive.Sum(p => p?.GetComponent<ITappableItem>()?.DropChance ?? 0);
             var negativeSum = negative.Sum(p => p?.GetComponent<ITappableItem>()?.DropChance ?? 0);
 
             var objects = new List<TappableRangeModel>();
 
-            float currentDestiny = 0.0f;
-            foreach (var g in negative)
+            float negativeRangeStart = 0.0f;
+            foreach (var prefab in negative)
             {
-                var itemDropChance = g?.GetComponent<ITappableItem>()?.DropChance ?? 0f;
-                float percentageOfRange = ruleOfStick * ((float)itemDropChance / (float)negativeSum);
-                var range = currentDestiny + percentageOfRange;
+                var itemDropChance = prefab?.GetComponent<ITappableItem>()?.DropChance ?? 0f;
+                float percentageOfRange = negativeShare * (itemDropChance / (float)negativeSum);
+                var range = negativeRangeStart + percentageOfRange;
 
-                var itemGenerator = new List<GameObject>();
+                var itemPool = new List<GameObject>();
                 // Each type gets about 40 times its share in copies, with at least one. A 0.25
                 // share gives 10 copies.
                 for (int i = 0; i < Math.Max(1f, poolSize * percentageOfRange); i++)
                 {
-                    var item = Instantiate(g);
+                    var item = Instantiate(prefab);
                     item.SetActive(false);
-                    itemGenerator.Add(item);
+                    itemPool.Add(item);
                 }
 
                 objects.Add(new TappableRangeModel
                 {
                     Range = range,
-                    TappablesPool = itemGenerator
+                    TappablesPool = itemPool
                 });
-                currentDestiny += percentageOfRange;
+                negativeRangeStart += percentageOfRange;
 
             }
             // Positive ranges start where the negative share ends, so the two groups do not
             // overlap.
-            var currentPositiveDestiny = ruleOfStick;
-            foreach (var p in positive)
+            var positiveRangeStart = negativeShare;
+            foreach (var prefab in positive)
             {
-                float p1 = p?.GetComponent<ITappableItem>()?.DropChance ?? 0f;
-                float percentageOfRangePositive = positiveRuleOfStick * (p1 / (float)positiveSum);
-                var rangePositive = currentPositiveDestiny + percentageOfRangePositive;
+                float itemDropChance = prefab?.GetComponent<ITappableItem>()?.DropChance ?? 0f;
+                float percentageOfRangePositive = positiveShare * (itemDropChance / (float)positiveSum);
+                var rangePositive = positiveRangeStart + percentageOfRangePositive;
 
-                var itemGeneratorPositive = new List<GameObject>();
+                var positiveItemPool = new List<GameObject>();
                 for (int i = 0; i < Math.Max(1f, poolSize * percentageOfRangePositive); i++)
                 {
-                    var item = Instantiate(p);
+                    var item = Instantiate(prefab);
                     item.SetActive(false);
-                    itemGeneratorPositive.Add(item);
+                    positiveItemPool.Add(item);
                 }
 
                 objects.Add(new TappableRangeModel
                 {
                     Range = rangePositive,
-                    TappablesPool = itemGeneratorPositive
+                    TappablesPool = positiveItemPool
                 });
-                currentPositiveDestiny += (percentageOfRangePositive);
+                positiveRangeStart += percentageOfRangePositive;
             }
 
 
-            var modifiedRangeOfStick = objects.OrderBy(t => t.Range).ToList();
-            TapRangesPool = modifiedRangeOfStick;
+            TapRangesPool = objects.OrderBy(t => t.Range).ToList();
         }
 
         /// <summary>
@@ -331,8 +330,8 @@ namespace TapSceneScripts
 
         public void SwitchGravityScale(float gravityScale)
         {
-            var tempIncItems = TapRangesPool.SelectMany(t => t.TappablesPool);
-            foreach (var item in tempIncItems)
+            var items = TapRangesPool.SelectMany(t => t.TappablesPool);
+            foreach (var item in items)
             {
                 item.GetComponent<Rigidbody2D>().gravityScale = gravityScale;
             }
@@ -343,8 +342,8 @@ namespace TapSceneScripts
         /// </summary>
         public void TurnGravity(bool gravityFlag)
         {
-            var tempIncItems = TapRangesPool.SelectMany(t => t.TappablesPool);
-            foreach (var item in tempIncItems)
+            var items = TapRangesPool.SelectMany(t => t.TappablesPool);
+            foreach (var item in items)
             {
                 if(gravityFlag)
                     item.GetComponent<Rigidbody2D>().WakeUp();

@@ -25,7 +25,7 @@ namespace TapSceneScripts
         public Tool CurrentTool { get; set; }
         public GameObject ToolBehaviour { get; set; }
 
-        float toollifeTime;
+        float toolLifeTime;
         bool toolActive;
         float passedTime;
 
@@ -53,7 +53,7 @@ namespace TapSceneScripts
             if (toolActive)
             {
                 passedTime += Time.deltaTime;
-                if (passedTime >= toollifeTime)
+                if (passedTime >= toolLifeTime)
                 {
                     passedTime = 0;
                     toolActive = false;
@@ -61,7 +61,7 @@ namespace TapSceneScripts
                     ButtonSetUp(false);
                 }
                 // Runs after the reset too, so the shade ends at fill 0 when the tool expires.
-                shadeImage.GetComponent<Image>().fillAmount = passedTime / toollifeTime;
+                shadeImage.GetComponent<Image>().fillAmount = passedTime / toolLifeTime;
             }
         }
 
@@ -69,7 +69,7 @@ namespace TapSceneScripts
         {
             // The lifetime is read from the behaviour when it is used, so its ToolLevel must
             // already be set.
-            toollifeTime = ToolBehaviour.GetComponent<BaseToolScript>().LifeTime;
+            toolLifeTime = ToolBehaviour.GetComponent<BaseToolScript>().LifeTime;
             shadeImage.SetActive(true);
             activeFrame.SetActive(true);
             toolActive = true;

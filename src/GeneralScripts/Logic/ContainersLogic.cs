@@ -56,12 +56,12 @@ namespace GeneralScripts.Logic
 			get
 			{
 				PlayerState player = GameControlScript.Instance.Player;
-				var currentClothesIndex = player.Containers.IndexOf(Current as Container);
+				var currentContainerIndex = player.Containers.IndexOf(Current as Container);
 
 				// When Current is null, IndexOf returns -1 and the first container is treated as
 				// next.
-				if (currentClothesIndex <= player.Containers.Count - 2)
-					return player.Containers[currentClothesIndex + 1];
+				if (currentContainerIndex <= player.Containers.Count - 2)
+					return player.Containers[currentContainerIndex + 1];
 				else
 					return null;
 			}

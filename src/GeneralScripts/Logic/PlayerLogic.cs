@@ -23,7 +23,7 @@ namespace GeneralScripts.Logic
 			this.CreatePlayerTools(player);
 			this.PrepareHoboClothes(player);
 			this.PrepareShelters(player);
-			this.PrepareConteiners(player);
+			this.PrepareContainers(player);
 			player.CollectedFood = new List<Food>();
 			player.hoboModel = new HoboModel();
 			player.Passives = new PlayerPassives();
@@ -261,7 +261,7 @@ namespace GeneralScripts.Logic
 			shelters.Add(Shelter12);
 		}
 
-		private void PrepareConteiners(PlayerState player)
+		private void PrepareContainers(PlayerState player)
 		{
 			player.Containers = new List<Container>();
 			var containers = player.Containers;
@@ -395,9 +395,9 @@ namespace GeneralScripts.Logic
 		{
 			foreach (var toolGroup in player.ToolGroups)
 			{
-				var tools = toolGroup.Tools.Count();
+				var toolCount = toolGroup.Tools.Count();
 
-				for (int i = 0; i < tools; ++i)
+				for (int i = 0; i < toolCount; ++i)
 				{
 					if (toolGroup.Tools[i].regenerationTime > 0)
 					{

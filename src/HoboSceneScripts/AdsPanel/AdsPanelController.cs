@@ -81,18 +81,18 @@ namespace HoboSceneScripts.AdsPanel
     /// </summary>
     private string GetTimeText(float time)
     {
-      float minutes = Mathf.Floor(time / 3600);
+      float hours = Mathf.Floor(time / 3600);
 
-      string seconds = Mathf.Floor((time - minutes * 3600) / 60).ToString("00");
-      float fraction = Mathf.Floor(time % 60);
-      string fractionText = fraction.ToString("00");
+      string minutes = Mathf.Floor((time - hours * 3600) / 60).ToString("00");
+      float seconds = Mathf.Floor(time % 60);
+      string secondsText = seconds.ToString("00");
 
-      if (minutes <= 0)
+      if (hours <= 0)
       {
-        return string.Format("{0}:{1}", seconds, fractionText);
+        return string.Format("{0}:{1}", minutes, secondsText);
       }
 
-      return string.Format("{0}:{1}:{2}", minutes.ToString("00"), seconds, fractionText);
+      return string.Format("{0}:{1}:{2}", hours.ToString("00"), minutes, secondsText);
     }
   }
 }

@@ -13,7 +13,7 @@ namespace TapSceneScripts.Logic
         public GameObject rightWall;
 
         private float wallObstacleWidth;
-        private float screenHeigh;
+        private float screenHeight;
         private float screenWidth;
 
         /// <summary>
@@ -21,7 +21,7 @@ namespace TapSceneScripts.Logic
         /// </summary>
         void Start()
         {
-            screenHeigh = ScreenUtils.NormalizedScreenHeight;
+            screenHeight = ScreenUtils.NormalizedScreenHeight;
             screenWidth = ScreenUtils.NormalizedScreenWidth;
             PositionLeftWall();
             PositionRightWall();
@@ -33,7 +33,7 @@ namespace TapSceneScripts.Logic
             // unit.
             wallObstacleWidth = leftWall.GetComponent<RectTransform>().rect.width / 100;
             // Mirrors the right wall: screenWidth 10 and wall 1 puts the centre at x = -5.5.
-            Vector2 newPosition = new Vector2((-screenWidth - wallObstacleWidth) / 2, screenHeigh / 2);
+            Vector2 newPosition = new Vector2((-screenWidth - wallObstacleWidth) / 2, screenHeight / 2);
             GameObject newWall = Instantiate(leftWall);
             newWall.transform.position = newPosition;
         }
@@ -42,7 +42,7 @@ namespace TapSceneScripts.Logic
         {
             wallObstacleWidth = rightWall.GetComponent<RectTransform>().rect.width / 100;
             // E.g. screenWidth 10 and wall 1 puts the centre at x = 5.5.
-            Vector2 newPosition = new Vector2((screenWidth + wallObstacleWidth) / 2, screenHeigh / 2);
+            Vector2 newPosition = new Vector2((screenWidth + wallObstacleWidth) / 2, screenHeight / 2);
             GameObject newWall = Instantiate(rightWall);
             newWall.transform.position = newPosition;
         }

@@ -17,10 +17,10 @@ namespace TapSceneScripts.Tools
 
         void Start()
         {
-            boardSize();
+            SetUpBoardSize();
         }
 
-        void boardSize()
+        void SetUpBoardSize()
         {
             Vector3 baseSize = gameObject.transform.localScale;
             // Width factor 0.9 + 0.1 per level, e.g. level 3 gives 1.2 times the width; height and

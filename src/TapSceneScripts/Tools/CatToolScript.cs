@@ -89,8 +89,8 @@ namespace TapSceneScripts.Tools
                     && f.transform.position.x < maxXPosition).ToList();
             if (items.Count != 0)
             {
-                int randomItem = Random.Range(0, items.Count());
-                var itemPosition = items[randomItem].transform.position;
+                int randomIndex = Random.Range(0, items.Count());
+                var itemPosition = items[randomIndex].transform.position;
 
                 // Lands slightly below the item so the falling item hits the cat's collider.
                 gameObject.transform.position = new Vector3(itemPosition.x, itemPosition.y - 0.3f, itemPosition.z);

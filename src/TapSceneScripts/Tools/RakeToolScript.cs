@@ -51,8 +51,8 @@ namespace TapSceneScripts.Tools
         private void SetUpWidth()
         {
             Vector3 itemSize = rakeTeeth.transform.localScale;
-            Vector3 difference = itemSize * (0.9f + ToolLevel * 0.1f);
-            rakeTeeth.transform.localScale = new Vector3(difference.x, itemSize.y, itemSize.z);
+            Vector3 newSize = itemSize * (0.9f + ToolLevel * 0.1f);
+            rakeTeeth.transform.localScale = new Vector3(newSize.x, itemSize.y, itemSize.z);
         }
     }
 }

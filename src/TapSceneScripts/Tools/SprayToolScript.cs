@@ -32,7 +32,7 @@ namespace TapSceneScripts.Tools
         {
             fireObject = GameObject.FindGameObjectWithTag("fire");
             sprayCollider = gameObject.GetComponent<Collider2D>();
-            SetUpFireLenght();
+            SetUpFireLength();
         }
 
         void OnCollisionEnter2D(Collision2D collision)
@@ -50,12 +50,12 @@ namespace TapSceneScripts.Tools
 
         }
 
-        private void SetUpFireLenght()
+        private void SetUpFireLength()
         {
             Vector3 itemSize = fireObject.transform.localScale;
-            Vector3 difference = itemSize * (0.9f + ToolLevel * 0.1f);
-            fireObject.transform.localScale = new Vector3(difference.x, itemSize.y, itemSize.z);
-            float diff = (difference.x - itemSize.x) / 0.05f;
+            Vector3 newSize = itemSize * (0.9f + ToolLevel * 0.1f);
+            fireObject.transform.localScale = new Vector3(newSize.x, itemSize.y, itemSize.z);
+            float diff = (newSize.x - itemSize.x) / 0.05f;
             fireObject.transform.Translate(-diff * 0.35f, 0, 0);
            var boxCollider= gameObject.GetComponent<BoxCollider2D>();
             boxCollider.offset = new Vector2(-diff * 0.17f + 0.1f, 0.4f);

@@ -11,8 +11,8 @@ namespace TapSceneScripts.Tools
         // Use this for initialization
         void Start()
         {
-            GameObject player = GameObject.FindGameObjectWithTag("tapController");
-            TapItemsGenerator = player.GetComponent<TapItemsGenerator>();
+            GameObject tapController = GameObject.FindGameObjectWithTag("tapController");
+            TapItemsGenerator = tapController.GetComponent<TapItemsGenerator>();
             ApplyEffect(true);
         }
 

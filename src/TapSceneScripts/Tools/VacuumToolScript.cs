@@ -35,7 +35,7 @@ namespace TapSceneScripts.Tools
             base.Update();
             if (touchedItemList.Count != 0)
             {
-                var tempItemList = new List<TapItem>();
+                var arrivedItems = new List<TapItem>();
                 foreach (var item in touchedItemList)
                 {
                     item.gameObject.transform.position =
@@ -45,11 +45,11 @@ namespace TapSceneScripts.Tools
                         if (Mathf.Abs(item.transform.position.y - endingPointPosition.y) <= 0.01)
                         {
                             item.gameObject.SetActive(false);
-                            tempItemList.Add(item);
+                            arrivedItems.Add(item);
                         }
                     }
                 }
-                foreach (var item in tempItemList)
+                foreach (var item in arrivedItems)
                 {
                     if (touchedItemList.Contains(item))
                     {
