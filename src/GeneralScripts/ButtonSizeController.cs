@@ -18,8 +18,7 @@ namespace GeneralScripts {
 
             scaledButtonHeight = Mathf.RoundToInt(baseButtonHeight * uiScale);
 
-            Button button = myButton.GetComponent<Button>();
-            button.GetComponent<LayoutElement>().preferredHeight = scaledButtonHeight;
+            myButton.GetComponent<LayoutElement>().preferredHeight = scaledButtonHeight;
         }
     }
 }

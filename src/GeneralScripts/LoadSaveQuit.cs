@@ -149,9 +149,7 @@ namespace GeneralScripts
 
 				// If the device clock was moved back, this is negative; callers then see no time
 				// elapsed for cooldowns, and a negative bonus can lower life.
-				var difference = currentTime - leaveTime;
-
-				return difference;
+				return currentTime - leaveTime;
 			}
 			catch (Exception e)
 			{
@@ -322,7 +320,6 @@ namespace GeneralScripts
 		{
 			try
 			{
-				var toolsSaveData = gameData.tools;
 				var playerTools = playerState.ToolGroups.SelectMany(tg => tg.Tools).ToList();
 
 				foreach (var tool in playerTools)

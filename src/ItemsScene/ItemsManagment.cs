@@ -41,7 +41,7 @@ namespace ItemsScene
         {
             // Builds one slot per distinct food entry, so a stacked food shows as a single card
             // with its count.
-            List<GeneralScripts.Model.Food> collectedFood = GameControlScript.Instance.Player.CollectedFood;
+            List<Food> collectedFood = GameControlScript.Instance.Player.CollectedFood;
             for (int i = 0; i < collectedFood.Count; i++)
             {
                 GameObject newSlot = Instantiate(slotPrefab, scrollViewPort.transform);
@@ -70,8 +70,7 @@ namespace ItemsScene
                 return;
 
             currentCardObject = foodCardObject;
-            FoodCard food = foodCardObject.GetComponent<FoodCard>();
-            currentFood = food;
+            currentFood = foodCardObject.GetComponent<FoodCard>();
         }
 
         /// <summary>
@@ -80,7 +79,6 @@ namespace ItemsScene
         private void UseFoodAction()
         {
             PlayerState player = GameControlScript.Instance.Player;
-            FoodCard currentFoodCard = currentFood;
             // Nothing happens until a card with food on it has been selected.
             if (player == null || currentFood == null || currentFood.CurrentFood == null)
                 return;
@@ -89,10 +87,10 @@ namespace ItemsScene
             {
                 // The life bonus is a percent of max life, e.g. MaxLife 200 with lifeBonus 25
                 // heals 50.
-                float currentHealth = player.MaxLife * (currentFoodCard.CurrentFood.lifeBonus / 100f);
-                healthScript.HandleHealthChange(currentHealth, true);
-                currentFoodCard.CurrentFood.count--;
-                if (currentFoodCard.CurrentFood.count == 0)
+                float healthToRestore = player.MaxLife * (currentFood.CurrentFood.lifeBonus / 100f);
+                healthScript.HandleHealthChange(healthToRestore, true);
+                currentFood.CurrentFood.count--;
+                if (currentFood.CurrentFood.count == 0)
                 {
                     // Removes every entry at zero count, not just this one, so the list and the
                     // cards stay in step.
@@ -101,7 +99,7 @@ namespace ItemsScene
                 }
                 // The card is redrawn even after Destroy, which only takes effect at the end of
                 // the frame.
-                currentFoodCard.DisplayFood(currentFoodCard.CurrentFood);
+                currentFood.DisplayFood(currentFood.CurrentFood);
             }
             if (player.CollectedFood.Count == 0)
             {

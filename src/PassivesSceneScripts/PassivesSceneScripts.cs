@@ -70,7 +70,7 @@ namespace PassivesSceneScripts
             // The cost shown is for the level after the current one, the same value CheckPrice
             // compares.
             costText.text = currentPassive.GetUpgradeCost(currentPassive.Level+1).ToString();
-            progressSlider.value = (float)currentPassive.Progress;
+            progressSlider.value = currentPassive.Progress;
             // The progress bar and the Get button take the same place, so only one is visible at a
             // time.
             progressSlider.gameObject.SetActive(!getButton.gameObject.activeSelf);
@@ -145,7 +145,7 @@ namespace PassivesSceneScripts
         /// </summary>
         private void UpgradeItem()
         {
-            bool isUpgradeComplete = currentPassive.UpgradeItem();
+            currentPassive.UpgradeItem();
             // Refreshes money first, since an upgrade may have spent some.
             passivesControlScript.RefreshMoneyText();
             DisplayItem();

@@ -43,7 +43,7 @@ namespace TapSceneScripts
             {
                 lifeTime += Time.deltaTime;
                 // Clamped at zero so the fill does not go negative after time runs out.
-                clockCircle.GetComponent<Image>().fillAmount = (float)Math.Max(0, 1 - (lifeTime / clickerLifeTime));
+                clockCircle.GetComponent<Image>().fillAmount = Math.Max(0, 1 - (lifeTime / clickerLifeTime));
                 // Degrees per frame so the hand completes 360 degrees in exactly clickerLifeTime.
                 float rotationSpeed = 360 * (Time.deltaTime / clickerLifeTime);
                 clockArrowRotation -= rotationSpeed;

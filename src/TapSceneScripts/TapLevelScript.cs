@@ -151,10 +151,8 @@ namespace TapSceneScripts
         private Tool UnlockedTool()
         {
             int playerLvl = GameControlScript.Instance.Player.Level;
-            Tool unlockedTool = GameControlScript.Instance.Player.ToolGroups[0].Tools.
+            return GameControlScript.Instance.Player.ToolGroups[0].Tools.
                 FirstOrDefault(x => x.RequiredLevel == playerLvl);
-
-            return unlockedTool != null ? unlockedTool : null;
         }
     }
 }

@@ -120,7 +120,7 @@ namespace TapSceneScripts
             sellAndPlayButton.onClick.AddListener(ReplayTapGame);
             // With no life left replaying is disabled and the lost panel replaces the result
             // canvas; its back button then runs CheckNewLevel.
-            sellAndPlayButton.interactable = player.Life == 0 ? false : true;
+            sellAndPlayButton.interactable = player.Life != 0;
             if (player.Life == 0)
             {
                 lostPanel.SetActive(true);
@@ -138,8 +138,7 @@ namespace TapSceneScripts
         /// </summary>
         public void CheckNewLevel()
         {
-            int p = player.Level;
-            if (p != playerLvl)
+            if (player.Level != playerLvl)
             {
                 levelPanel.SetActive(true);
                 resultCanvas.gameObject.SetActive(false);
@@ -177,9 +176,8 @@ namespace TapSceneScripts
         {
             // 3% per level, truncated before multiplying by the count, e.g. price 10 at level 5:
             // (int)(10 * 1.15) = 11 each, 3 bottles = 33.
-            int a = (int)(objectPrice * (1 + (player.Level * 0.03)));
-            int b = a * objectCount;
-            return b;
+            int unitPrice = (int)(objectPrice * (1 + (player.Level * 0.03)));
+            return unitPrice * objectCount;
         }
 
         /// <summary>
@@ -188,9 +186,8 @@ namespace TapSceneScripts
         private int CalculateCanPayment(int objectPrice, int objectCount)
         {
             // 7% per level, e.g. price 10 at level 5: (int)(10 * 1.35) = 13 each.
-            int a = (int)(objectPrice * (1 + (player.Level * 0.07)));
-            int b = a * objectCount;
-            return b;
+            int unitPrice = (int)(objectPrice * (1 + (player.Level * 0.07)));
+            return unitPrice * objectCount;
         }
 
         /// <summary>
@@ -225,15 +222,10 @@ namespace TapSceneScripts
         /// </summary>
         private void DisplayResult()
         {
-            string bottlesCount = string.Empty + collectedBottlesCount;
-            string cansCount = string.Empty + collectedCanCount;
-            string bottlePayment = "x" + singleBottlePayment;
-            string canPayment = "x" + singleCanPayment;
-
-            bottlesCountText.text = bottlesCount;
-            cansCountText.text = cansCount;
-            bottlePaimentText.text = bottlePayment;
-            canPaymentText.text = canPayment;
+            bottlesCountText.text = string.Empty + collectedBottlesCount;
+            cansCountText.text = string.Empty + collectedCanCount;
+            bottlePaimentText.text = "x" + singleBottlePayment;
+            canPaymentText.text = "x" + singleCanPayment;
 
             resultText.text = string.Empty + score;
             levelText.text = $"Lvl {player.Level}";

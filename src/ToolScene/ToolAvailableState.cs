@@ -63,10 +63,8 @@ namespace ToolScene
                 int leftMinutes = GetLeftMinutes(leftTime);
                 int leftSeconds = GetLeftSeconds(leftTime);
                 timeLeftText.text = string.Empty + leftMinutes + ":" + leftSeconds.ToString("00");
-                int minutes = leftMinutes;
-                int seconds = leftSeconds;
-                buyTimePrice = CalculateBuyTimePrice(minutes, seconds);
-                buyTimePriceText.text = string.Format("{0}", (int)buyTimePrice);
+                buyTimePrice = CalculateBuyTimePrice(leftMinutes, leftSeconds);
+                buyTimePriceText.text = string.Format("{0}", buyTimePrice);
             }
             else
             {

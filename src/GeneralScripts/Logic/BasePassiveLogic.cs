@@ -23,8 +23,6 @@ namespace GeneralScripts.Logic
 		{
 			get
 			{
-				PlayerState player = GameControlScript.Instance.Player;
-
 				if (Next != null)
 				{
 					int levelProgress = Level - Current.RequiredPassiveLevel;

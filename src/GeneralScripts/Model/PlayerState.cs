@@ -54,8 +54,8 @@ namespace GeneralScripts.Model
         /// <summary>
         /// This is the cumulative total for the next level, not the amount still missing.
         /// </summary>
-        public long RequiredExperience => (long)CalculateExperience(Level + 1);
-        public long ExperienceForCurrentLevel => (long)CalculateExperience(Level);
+        public long RequiredExperience => CalculateExperience(Level + 1);
+        public long ExperienceForCurrentLevel => CalculateExperience(Level);
 
         public float ClickerLifetime => HoboSystem.TapObjectStats.baseClickerLifetime +
                                         Passives.ClothLevel * GeneralScripts.Logic.ClothesLogic.ClothTimeBonusPerLevel;

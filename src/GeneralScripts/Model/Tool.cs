@@ -24,9 +24,7 @@ namespace GeneralScripts.Model
             {
                 // Integer division raises the multiplier every 5 levels: level 4 costs 200, level
                 // 5 costs 500.
-                var tooltipPrice = 50 * Level * (Level / 5 + 1);
-
-                return tooltipPrice;
+                return 50 * Level * (Level / 5 + 1);
             }
         }
 

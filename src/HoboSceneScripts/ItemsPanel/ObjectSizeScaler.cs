@@ -35,7 +35,7 @@ namespace HoboSceneScripts.ItemsPanel
 
             // A 100x50 rect with baseScreenHeight 1920 on a 960-high screen becomes 50x25. Calling
             // again scales the new size once more.
-            this.uiScale = (float)Screen.height / baseScreenHeight;
+            this.uiScale = Screen.height / baseScreenHeight;
             this.scaledHeight = Mathf.RoundToInt(baseHeight * uiScale);
             this.scaledWidth = Mathf.RoundToInt(baseWidth * uiScale);
 

@@ -86,8 +86,7 @@ namespace TapSceneScripts.UIModel
             }
             if (transform.position.y < yDestroyPosition)
             {
-                GameObject item = gameObject;
-                if (item != null)
+                if (gameObject != null)
                 {
                     var rb = GetComponent<Rigidbody2D>();
                     if (rb != null)
@@ -96,7 +95,7 @@ namespace TapSceneScripts.UIModel
                         rb.angularVelocity = 0;
                     }
                     counted = false;
-                    item.SetActive(false);
+                    gameObject.SetActive(false);
                 }
             }
         }
