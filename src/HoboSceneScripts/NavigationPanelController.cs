@@ -19,7 +19,7 @@ namespace HoboSceneScripts
             var currentPlayer = GameControlScript.Instance.Player;
             // Needs life of at least MaxLife/21, about 4.5 at level 0. Below that the hobo asks to
             // eat first.
-            if (GameControlScript.Instance.Player.Life < currentPlayer.MaxLife / 21f)
+            if (currentPlayer.Life < currentPlayer.MaxLife / 21f)
             {
                 HoboDialog.Instance.ShowDialog("I'm little low on life, we must eat something before taking another ride!", 5);
                 return;

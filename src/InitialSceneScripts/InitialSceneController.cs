@@ -94,12 +94,12 @@ namespace InitialSceneScripts
             hoboModel.name = newName;
             if (newName != string.Empty)
             {
-                beginButton.image.sprite = Resources.Load<Sprite>($"InitialScene/nextButtonActive");
+                beginButton.image.sprite = Resources.Load<Sprite>("InitialScene/nextButtonActive");
                 BeginGame();
             }
             else
             {
-                beginButton.image.sprite = Resources.Load<Sprite>($"InitialScene/nextButtonUnactive");
+                beginButton.image.sprite = Resources.Load<Sprite>("InitialScene/nextButtonUnactive");
                 beginButton.onClick.RemoveListener(LoadHoboScene);
             }
         }

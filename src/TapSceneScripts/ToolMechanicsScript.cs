@@ -100,7 +100,7 @@ namespace TapSceneScripts
                 else
                 {
                     imgComponent.sprite =
-                        Resources.Load<Sprite>($"GeneralSprites/locked");
+                        Resources.Load<Sprite>("GeneralSprites/locked");
                 }
             }
         }

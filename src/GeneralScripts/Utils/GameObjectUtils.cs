@@ -11,8 +11,8 @@ namespace GeneralScripts.Utils
         /// </summary>
         public static GameObject FindObject(this GameObject parent, string name)
         {
-            Transform[] trs = parent.GetComponentsInChildren<Transform>(true);
-            foreach (Transform t in trs)
+            Transform[] transforms = parent.GetComponentsInChildren<Transform>(true);
+            foreach (Transform t in transforms)
             {
             if (t.name == name)
             {
